@@ -113,6 +113,8 @@ public class GameWindow : HSplitContainer
         foreach (var action in RightActionContainer.GetChildren().OfType<Node>())
         {
             RightActionContainer.RemoveChild(action);
+            // The player's own buttons are freed by the player, which still holds them.
+            if (action is MoveAction) action.QueueFree();
         }
         foreach (var action in GetMoveActionButtons(room))
         {

@@ -54,6 +54,7 @@ public class Player : Character
                     {
                         action.GetParent().RemoveChild(action);
                     }
+                    action.QueueFree();
                 }
                 actions.Remove(old.Key);
             }

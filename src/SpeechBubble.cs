@@ -39,7 +39,7 @@ public class SpeechBubble : CanvasLayer
     public void FadeOut()
     {
         this.Visible = false;
-        // Removed from the parent but not freed.
         this.GetParent().RemoveChild(this);
+        this.QueueFree();
     }
 }

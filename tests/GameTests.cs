@@ -83,6 +83,7 @@ public class GameTests
     public void MovingToTheLibraryShowsOnlyTheLibrary()
     {
         var game = StartGame();
+        var studyMoves = game.RightActionContainer.GetChildren();
         var screen = play.Run("press Move to Library");
 
         var library = Assert.Single(game.GetNode<Viewport>(viewportPath).GetChildren().OfType<Room>());
@@ -93,6 +94,7 @@ public class GameTests
         Assert.Contains("[Move to Kitchen]", screen);
         Assert.DoesNotContain("[Move to Ballroom]", screen);
         Assert.DoesNotContain("[Move to Library]", screen);
+        Assert.DoesNotContain(studyMoves, Object.IsInstanceValid);
     }
 
     [Fact]
@@ -107,8 +109,10 @@ public class GameTests
         Walk(guest.Position.x - player.Position.x, "move_right", "move_left");
         var screen = Walk(guest.Position.y - player.Position.y, "move_down", "move_up");
         Assert.All(actions, action => Assert.Contains(action, screen));
+        var buttons = game.RightActionContainer.GetChildren().OfType<PlayerCharacterAction>().ToArray();
         screen = play.Run("hold move_right 100");
         Assert.All(actions, action => Assert.DoesNotContain(action, screen));
+        Assert.DoesNotContain(buttons, Object.IsInstanceValid);
         screen = play.Run("hold move_left 100");
         Assert.All(actions, action => Assert.Contains(action, screen));
     }
@@ -137,8 +141,10 @@ public class GameTests
         var guest = guests.First(g => g.GetParent() == game.GetRoom("Study"));
         StandBy(guest);
         Assert.Contains(guest.Interrogate(), play.Run("press Interrogate " + guest.Name));
+        var bubble = guest.GetParent().GetChildren().OfType<SpeechBubble>().Single();
         Assert.Contains(guest.Interrogate(), play.Run("wait 9.8"));
         Assert.DoesNotContain(guest.Interrogate(), play.Run("wait 0.2"));
+        Assert.False(Object.IsInstanceValid(bubble));
     }
 
     [Fact]

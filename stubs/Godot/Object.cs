@@ -9,8 +9,11 @@ namespace Godot
         private static ulong lastInstanceId;
         private readonly ulong instanceId = ++lastInstanceId;
         private readonly List<(string Signal, Object Target, string Method)> connections = new List<(string, Object, string)>();
+        internal bool Freed;
 
         public ulong GetInstanceId() => instanceId;
+
+        public static bool IsInstanceValid(Object instance) => instance != null && !instance.Freed;
 
         public void Connect(string signal, Object target, string method) => connections.Add((signal, target, method));
 
@@ -97,9 +100,10 @@ namespace Godot
         }
 
         /// <summary>
-        /// The node leaves its parent at the end of the frame.
+        /// The node, in the tree or not, leaves its parent and is freed with all below it at the
+        /// end of the frame.
         /// </summary>
-        public void QueueFree() => tree?.FreeQueue.Add(this);
+        public void QueueFree() => (tree ?? SceneTree.MainLoop).FreeQueue.Add(this);
 
         public virtual void _Ready()
         {
@@ -147,6 +151,7 @@ namespace Godot
 
     public class SceneTree : Object
     {
+        internal static SceneTree MainLoop;
         internal readonly List<Node> FreeQueue = new List<Node>();
 
         public Viewport Root { get; } = new Viewport() { Name = "root" };
@@ -154,6 +159,7 @@ namespace Godot
 
         public SceneTree()
         {
+            MainLoop = this;
             Root.Enter(this);
         }
 
@@ -175,7 +181,7 @@ namespace Godot
 
         /// <summary>
         /// One frame over a snapshot of the tree: _Process on each node that is still in it, then
-        /// the nodes queued by QueueFree leave their parents.
+        /// the nodes queued by QueueFree leave their parents and are freed.
         /// </summary>
         public void Idle(float delta)
         {
@@ -193,6 +199,9 @@ namespace Godot
             foreach (var node in freed)
             {
                 node.GetParent()?.RemoveChild(node);
+                var subtree = new List<Node>();
+                node.Collect(subtree);
+                subtree.ForEach(gone => gone.Freed = true);
             }
         }
     }
