@@ -1,4 +1,4 @@
-using c = System.Collections.Generic;
+using System.Collections.Generic;
 using Godot;
 
 public class Room : Node2D
@@ -24,7 +24,7 @@ public class Room : Node2D
     public Vector2 PlayerStartPosition { get; set; }
 
     [Export(PropertyHint.None, "")]
-    public c.List<string> Neighbors { get; set; }
+    public List<string> Neighbors { get; set; }
 
     public RoomData RoomData { get; }
 

@@ -1,7 +1,7 @@
-using c = System.Collections.Generic;
+using System.Collections.Generic;
 
 public class RoomData
 {
     public string Name { get; set; }
-    public c.List<CharacterData> Characters { get; set; } = new c.List<CharacterData>();
+    public List<CharacterData> Characters { get; set; } = new List<CharacterData>();
 }
