@@ -58,19 +58,19 @@ public class GameWindow : HSplitContainer
         for (int i = 0; i < numCharacters; ++i) roomIndexPool.Add(i >> 1);
         var maskColorIndexPool = new List<int>();
         for (int i = 0; i < numMaskColors; ++i) maskColorIndexPool.Add(i);
-        var revealInfoPoool = new List<RevealInfo>();
+        var revealInfoPool = new List<RevealInfo>();
         // Starts at 1 so None never enters the pool; each real clue type goes to exactly one
         // non-murderer guest.
-        for (int i = 1; i < numRevealInfo; ++i) revealInfoPoool.Add((RevealInfo)i);
+        for (int i = 1; i < numRevealInfo; ++i) revealInfoPool.Add((RevealInfo)i);
         var possibleNames = NameSelector.PossibleNames.ToList();
 
         // Slot 0 is the murderer and is the only one that takes its colour out of the pool, so no
         // other guest can share the murderer's mask.
-        var i0 = 0;
-        roomIndices[i0] = GDRandom.TakeRandom(roomIndexPool);
-        maskColorIndices[i0] = GDRandom.TakeRandom(maskColorIndexPool);
-        revealInfos[i0] = (RevealInfo)GDRandom.Rangei(1, numRevealInfo - 1);
-        characterNames[i0] = GDRandom.TakeRandom(possibleNames);
+        var murdererIndex = 0;
+        roomIndices[murdererIndex] = GDRandom.TakeRandom(roomIndexPool);
+        maskColorIndices[murdererIndex] = GDRandom.TakeRandom(maskColorIndexPool);
+        revealInfos[murdererIndex] = (RevealInfo)GDRandom.Rangei(1, numRevealInfo - 1);
+        characterNames[murdererIndex] = GDRandom.TakeRandom(possibleNames);
 
         // Needs numCharacters to be at least numRevealInfo, that is at least 2 rooms for the 4
         // RevealInfo values.
@@ -78,7 +78,7 @@ public class GameWindow : HSplitContainer
         {
             roomIndices[i] = GDRandom.TakeRandom(roomIndexPool);
             maskColorIndices[i] = GDRandom.From(maskColorIndexPool);
-            revealInfos[i] = GDRandom.TakeRandom(revealInfoPoool);
+            revealInfos[i] = GDRandom.TakeRandom(revealInfoPool);
             characterNames[i] = GDRandom.TakeRandom(possibleNames);
         }
 
@@ -94,7 +94,7 @@ public class GameWindow : HSplitContainer
         for (int i = 0; i < numCharacters; ++i)
         {
             Character character;
-            if (i == i0)
+            if (i == murdererIndex)
             {
                 murderer = new Murderer(characterNames[i], Rooms[roomIndices[i]], (Weapon)GDRandom.Rangei(0, numWeapon - 1), Constants.MaskColors[maskColorIndices[i]], this);
                 character = murderer;
