@@ -124,15 +124,11 @@ public class GameWindow : HSplitContainer
 
     private IEnumerable<MoveAction> GetMoveActionButtons(Room room)
     {
-        return room.Neighbors.Select(n => GetRoom(n)).Select(r =>
+        return room.Neighbors.Select(n => GetRoom(n)).Select(r => new MoveAction()
         {
-            var button = new MoveAction()
-            {
-                Text = "Move to " + r.RoomName,
-                MoveToRoomName = r.RoomName,
-                Game = this,
-            };
-            return button;
+            Text = "Move to " + r.RoomName,
+            MoveToRoomName = r.RoomName,
+            Game = this,
         });
     }
 

@@ -25,8 +25,6 @@ public class Player : Character
     // Called every frame. 'delta' is the elapsed time since the previous frame.
     public override void _Process(float delta)
     {
-        var viewportSize = GetViewport().Size;
-
         var velocity = Vector2.Zero; // The player's movement vector.
         if (Input.IsActionPressed("move_up"))
             velocity.y += -1;
@@ -40,7 +38,7 @@ public class Player : Character
         // Moves one pixel per pressed axis per frame, with no delta scaling. The MoveAndCollide
         // call only tests and never moves the body.
         Position += velocity;
-        KinematicCollision2D collision = MoveAndCollide(velocity, infiniteInertia: true, testOnly: true);
+        MoveAndCollide(velocity, infiniteInertia: true, testOnly: true);
 
         var nearbyCharacters = GetNearbyCharacters();
         // Iterates over a copy because entries are removed during the loop.

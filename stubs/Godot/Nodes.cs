@@ -65,7 +65,6 @@ namespace Godot
 
     public class Viewport : Node
     {
-        public Vector2 Size { get; set; }
     }
 
     public class CanvasLayer : Node
